@@ -1,0 +1,17 @@
+using UnityEngine;
+namespace UnityStandardAssets.ImageEffects
+{
+	/// <summary>
+	/// Antialiasing techniques; the numbers are fixed, so saved values keep their meaning.
+	/// </summary>
+	public enum AAMode
+	{
+		FXAA2 = 0,
+		FXAA3Console = 1,
+		FXAA1PresetA = 2,
+		FXAA1PresetB = 3,
+		NFAA = 4,
+		SSAA = 5,
+		DLAA = 6,
+	}
+}
