@@ -18,7 +18,7 @@ public class BikeAutoMove : MonoBehaviour
     public int wps_covered;
     public int curr_laps;
     public int total_laps;
-    BikeControl bikeScript;
+    player_movement bikeScript;
     public GameObject[] oppBikes;
     bool lapChecker;
     public Text curr_lapsText;
@@ -33,7 +33,7 @@ public class BikeAutoMove : MonoBehaviour
         total_laps = PlayerPrefs.GetInt("Laps");
         total_wps = waypoint_parent.transform.childCount;
         lapChecker = true;
-        bikeScript = BikeControl.instance;
+        bikeScript = GetComponent<player_movement>();
         InvokeRepeating("dirChecker", 1, 1);
     }
 
@@ -100,9 +100,9 @@ public class BikeAutoMove : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (!bikeScript.crash)
+        if (!bikeScript.is_player_dead())
         {
-            if (!bikeScript.myAnim.IsPlaying("Stand_H"))
+            if (!bikeScript.animation_obj.GetComponent<Animation>().IsPlaying("Stand_H"))
             {
                 if (!GameController.instance.isComplete)
                 {

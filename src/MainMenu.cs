@@ -95,8 +95,6 @@ public class MainMenu : MonoBehaviour {
 		{
       
 		}
-		// This call passes AdType.ShowBanner; in SDKManager.RequestAd that type calls
-		// showRewardVideo on the activity.
 		SDKManager.GetInstance().RequestAd(AdType.ShowBanner);
    
 	}

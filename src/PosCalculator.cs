@@ -218,7 +218,7 @@ public class PosCalculator : MonoBehaviour {
 
 			else
 			{	
-				tempWps[i] = allRaceBikes[i].GetComponent<OpponentsBikeAI>().wps_covered;
+				tempWps[i] = allRaceBikes[i].GetComponent<get_covered_waypoints>().get_covered_points();
 			}
 		}
 

@@ -55,8 +55,10 @@ public class SDKManager : MonoBehaviour{
 
     void Start () {
 
+        ac = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        ao = ac.GetStatic<AndroidJavaObject>("currentActivity");
 
-
+        StartCoroutine(SDKVerified());
     }
 
     /// <summary>
@@ -154,8 +156,8 @@ public class SDKManager : MonoBehaviour{
 	}
 
     /// <summary>
-    /// Has no platform check, so it builds an AndroidJavaClass on any platform. ShowBanner here
-    /// calls showRewardVideo, not showBanner. The jc reference is never disposed.
+    /// Has no platform check, so it builds an AndroidJavaClass on any platform. The jc reference is
+    /// never disposed.
     /// </summary>
     public void RequestAd(AdType Type)
     {
@@ -166,7 +168,7 @@ public class SDKManager : MonoBehaviour{
 
             if (Type == AdType.ShowBanner)
             {
-                jo.Call("showRewardVideo");
+                jo.Call("showBanner");
             }
             else if (Type == AdType.CloseBanner)
             {

@@ -57,8 +57,6 @@ public class bikersStandings : MonoBehaviour
     /// </summary>
     void TotalChampTime()
     {
-        // Needs at least TotalTime.Length entries in allRaceBikes, which is 12 when called from
-        // startUpSettings.
         for (int i = 0; i < TotalTime.Length; i++)
         {
             racersTotalTime[i] = PosCalculator.instance.allRaceBikes[i].gameObject.name;
@@ -140,9 +138,9 @@ public class bikersStandings : MonoBehaviour
             {
                 // Arrays are rebuilt on each pass so the championship totals are read fresh from
                 // PlayerPrefs.
-                TotalTime = new float[12];
-                racersTotalTime = new string[12];
-                finish_L_Counter = new int[12];
+                TotalTime = new float[PosCalculator.instance.allRaceBikes.Length];
+                racersTotalTime = new string[PosCalculator.instance.allRaceBikes.Length];
+                finish_L_Counter = new int[PosCalculator.instance.allRaceBikes.Length];
                 TotalChampTime();
             }
         }
@@ -197,8 +195,7 @@ public class bikersStandings : MonoBehaviour
                 else
                 {
 
-                    // The label is written to the row at index Opponents, not row i.
-                    nameText[PlayerPrefs.GetInt("Opponents")].text = "KnockOut";
+                    nameText[i].text = "KnockOut";
                     totalRacers[i].GetComponent<Image>().color = Color.red;
                 }
                 bestTimeText[i].text = showTime(PlayerPrefs.GetFloat(PosCalculator.instance.allRaceBikes[i].gameObject.name + PlayerPrefs.GetString("ModeSel") + Application.loadedLevelName));

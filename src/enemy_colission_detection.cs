@@ -122,9 +122,8 @@ void	OnTriggerEnter(Collider obj)
 
 					// For a bike-to-bike hit, both bikes are frozen, the faster one loses 25 and
 					// the slower one gains 25. The two branches below apply the same rule on
-					// either side of the 20 threshold. The tag "stones " is compared including its
-					// trailing space.
-					if(obj.transform.tag != "Player" && obj.transform.tag != "road"  && obj.transform.tag != "stones "  && obj.transform.tag != "grass" && obj.transform.parent.tag == "Opponents"){
+					// either side of the 20 threshold.
+					if(obj.transform.tag != "Player" && obj.transform.tag != "road"  && obj.transform.tag != "stones"  && obj.transform.tag != "grass" && obj.transform.parent.tag == "Opponents"){
 
 						gameObject.GetComponent<Rigidbody>().constraints =  RigidbodyConstraints.FreezeAll;
 						gameObject.GetComponent<Rigidbody>().velocity = new Vector3(0f,0f,0f);
