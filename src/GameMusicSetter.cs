@@ -28,8 +28,9 @@ public class GameMusicSetter : MonoBehaviour {
 	}
 
 	void Update () {
-		// Follows the music level while the sound panel changes it.
+		// Follows the levels while the sound panel changes them.
 		music.volume = PlayerPrefs.GetFloat ("GameMusic");
+		yesSound.volume = noSound.volume = PlayerPrefs.GetFloat ("GameSounds");
 	}
 
 	public void buttonClickYes () {

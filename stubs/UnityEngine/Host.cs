@@ -138,11 +138,13 @@ namespace UnityEngine
 		public static void SetTilt(float x) { Input.acceleration = new Vector3(x, 0f, 0f); }
 
 		/// <summary>The first script of the type in the loaded scene, inactive objects included.</summary>
-		public static T Find<T>() where T : Component
+		public static T Find<T>() where T : Component { return (T)Find(typeof(T)); }
+
+		public static Component Find(Type type)
 		{
 			foreach (GameObject go in objects)
 				foreach (Component c in go.components)
-					if (c is T) return (T)c;
+					if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 
