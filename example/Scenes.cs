@@ -36,6 +36,7 @@ public static class Scenes
 		mainSceneHandler handler = Obj("mainSceneHandler").AddComponent<mainSceneHandler>();
 
 		MainMenu menu = Obj("mainMenu").AddComponent<MainMenu>();
+		menu.settingShow = Anim(menu.transform, "settingAppearAnim", 0.5f, "settingHideAnim", 0.5f).GetComponent<Animation>();
 		Fill(menu);
 		menu.back.SetActive(true);
 

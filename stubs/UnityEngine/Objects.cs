@@ -150,7 +150,7 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject == null ? base.name : gameObject.name; } set { if (gameObject == null) base.name = value; else gameObject.name = value; } }
 
-		internal override bool IsDead { get { return destroyed || (gameObject is object && gameObject.destroyed); } }
+		internal override bool IsDead { get { return destroyed || gameObject is null || gameObject.destroyed; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
