@@ -56,10 +56,14 @@ public static class Scenes
 		Fill(tracks);
 
 		playerSelection riders = Obj("garagePlayer", null, false).AddComponent<playerSelection>();
+		riders.redTextPrice = riders.blackTextPrice = riders.BlueTextPrice = riders.GreyTExtPrice = 2000;
+		riders.XpTextPrice = riders.winTextPrice = riders.skillTextPrice = 1000;
+		riders.XpVideoCounter = riders.winVideoCounter = riders.SkillVideoCounter = 1;
 		Fill(riders);
 		riders.upgradesBtn.SetActive(true);
 
 		BikeSelection bikes = Obj("garageBike", null, false).AddComponent<BikeSelection>();
+		bikes.redTextPrice = bikes.blackTextPrice = bikes.BlueTextPrice = bikes.GreyTExtPrice = 2000;
 		Fill(bikes);
 		bikes.upgradesBtn.SetActive(true);
 
