@@ -43,6 +43,7 @@ namespace UnityEngine
 	{
 		public float length, speed = 1f, time;
 		public bool enabled;
+		internal float fading = -1f;
 	}
 
 	/// <summary>Plays clips by name; a clip plays for its length divided by its speed.</summary>
@@ -67,17 +68,35 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Play(animation, mode); }
+		/// <summary>Plays the clip; the others go on for fadeLength seconds as they fade out.</summary>
+		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer)
+		{
+			AnimationState s = this[animation];
+			if (s == null) return;
+			foreach (AnimationState other in states.Values)
+				if (other.enabled && other != s && other.fading < 0f) other.fading = fadeLength;
+			s.enabled = true;
+			s.fading = -1f;
+			s.time = 0f;
+		}
 
 		public void Stop()
 		{
-			foreach (AnimationState s in states.Values) s.enabled = false;
+			foreach (AnimationState s in states.Values)
+			{
+				s.enabled = false;
+				s.fading = -1f;
+			}
 		}
 
 		public void Stop(string name)
 		{
 			AnimationState s = this[name];
-			if (s != null) s.enabled = false;
+			if (s != null)
+			{
+				s.enabled = false;
+				s.fading = -1f;
+			}
 		}
 
 		public bool IsPlaying(string name)
@@ -92,7 +111,16 @@ namespace UnityEngine
 				if (s.enabled)
 				{
 					s.time += dt * s.speed;
-					if (s.time >= s.length) s.enabled = false;
+					if (s.fading >= 0f)
+					{
+						s.fading -= dt;
+						if (s.fading <= 1e-4f) s.fading = 0f;
+					}
+					if (s.time >= s.length || s.fading == 0f)
+					{
+						s.enabled = false;
+						s.fading = -1f;
+					}
 				}
 		}
 	}
