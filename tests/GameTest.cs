@@ -71,7 +71,7 @@ public abstract class GameTest : IDisposable
 	protected static void StartRace()
 	{
 		Find<bikersStandings>().startBtnFtn();
-		Host.Run(3f);
+		Host.Run(3.1f);
 	}
 
 	protected static GameObject Player { get { return Find<BikeAutoMove>().gameObject; } }
