@@ -4,7 +4,7 @@ using Xunit;
 public class RidingTests : GameTest
 {
 	static player_movement Bike { get { return Find<player_movement>(); } }
-	static Animation Rider { get { return Bike.animation_obj.GetComponent<Animation>(); } }
+	static Animation RiderAnimation { get { return Bike.animation_obj.GetComponent<Animation>(); } }
 
 	void Ride()
 	{
@@ -22,7 +22,7 @@ public class RidingTests : GameTest
 		Assert.True(Player.transform.position.x > -20f);
 		int shown = (int)Mathf.Abs(Mathf.Round(Bike.current_speed) + Bike.current_speed / 2);
 		Assert.Equal(Mathf.Repeat(330 - shown * 1.5f, 360), Bike.needle.transform.localEulerAngles.z, 1);
-		Assert.True(Rider.IsPlaying("slow_run"));
+		Assert.True(RiderAnimation.IsPlaying("slow_run"));
 
 		Host.SetAxis("Horizontal", -0.5f);
 		Run(1f);
@@ -59,16 +59,16 @@ public class RidingTests : GameTest
 		Bike.apply_break();
 		Run(0.5f);
 		Assert.True(Bike.current_speed < 0f);
-		Assert.True(Rider.IsPlaying("back_walk"));
+		Assert.True(RiderAnimation.IsPlaying("back_walk"));
 		Run(6f);
 		Assert.InRange(Bike.current_speed, -1.52f, -1.5f);
-		Assert.True(Rider.IsPlaying("back_walk2"));
+		Assert.True(RiderAnimation.IsPlaying("back_walk2"));
 		Bike.release_break();
 		Run(1.1f);
 		Assert.Equal(0f, Bike.current_speed);
-		Assert.True(Rider.IsPlaying("stop_run"));
+		Assert.True(RiderAnimation.IsPlaying("stop_run"));
 		Bike.speed_up_enter();
-		Assert.True(Rider.IsPlaying("slow_run"));
+		Assert.True(RiderAnimation.IsPlaying("slow_run"));
 		Assert.False(player_movement.once);
 	}
 
@@ -122,16 +122,16 @@ public class RidingTests : GameTest
 		Ride();
 		Bike.max_speed = 120;
 		while (Bike.current_speed <= 75f) Host.Step();
-		Assert.True(Rider.IsPlaying("boost_enter"));
+		Assert.True(RiderAnimation.IsPlaying("boost_enter"));
 		Run(0.52f);
-		Assert.True(Rider.IsPlaying("boost"));
+		Assert.True(RiderAnimation.IsPlaying("boost"));
 		Bike.speed_up_exit();
 		Bike.apply_skid_break();
 		while (Bike.current_speed > 75f) Host.Step();
-		Assert.True(Rider.IsPlaying("boost_exit"));
+		Assert.True(RiderAnimation.IsPlaying("boost_exit"));
 		while (Bike.current_speed >= 0.25f) Host.Step();
 		Host.Step();
-		Assert.True(Rider.IsPlaying("stop_run"));
+		Assert.True(RiderAnimation.IsPlaying("stop_run"));
 	}
 
 	[Fact]
