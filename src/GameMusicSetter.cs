@@ -23,7 +23,6 @@ public class GameMusicSetter : MonoBehaviour {
 	}
 
 	void Start () {
-		music.volume = PlayerPrefs.GetFloat ("GameMusic");
 		music.Play ();
 	}
 

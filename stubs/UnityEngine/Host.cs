@@ -228,11 +228,7 @@ namespace UnityEngine
 		/// <summary>Sends OnTriggerEnter or OnCollisionEnter to both sides of each pair of colliders that began to overlap.</summary>
 		static void Contacts()
 		{
-			List<Collider> all = new List<Collider>();
-			foreach (GameObject go in objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Collider && ((Collider)c).enabled) all.Add((Collider)c);
+			List<Collider> all = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
@@ -254,6 +250,17 @@ namespace UnityEngine
 				}
 			touching.Clear();
 			touching.UnionWith(now);
+		}
+
+		/// <summary>The enabled colliders of the active objects.</summary>
+		internal static List<Collider> Colliders()
+		{
+			List<Collider> all = new List<Collider>();
+			foreach (GameObject go in objects)
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is Collider && ((Collider)c).enabled) all.Add((Collider)c);
+			return all;
 		}
 
 		static void Send(GameObject go, string name, object value)

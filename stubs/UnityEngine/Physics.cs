@@ -50,20 +50,15 @@ namespace UnityEngine
 			Bounds from = bounds;
 			Vector3 to = transform.position + motion;
 			float bottom = to.y + center.y - size.y / 2f;
-			foreach (GameObject go in Host.objects)
+			foreach (Collider col in Host.Colliders())
 			{
-				if (!go.activeInHierarchy || go == gameObject) continue;
-				foreach (Component c in go.components)
+				if (col.gameObject == gameObject || col.isTrigger) continue;
+				Bounds b = col.bounds;
+				if (to.x <= b.min.x || to.x >= b.max.x || to.z <= b.min.z || to.z >= b.max.z) continue;
+				if (b.max.y <= from.min.y + stepOffset && b.max.y > bottom)
 				{
-					Collider col = c as Collider;
-					if (col == null || !col.enabled || col.isTrigger) continue;
-					Bounds b = col.bounds;
-					if (to.x <= b.min.x || to.x >= b.max.x || to.z <= b.min.z || to.z >= b.max.z) continue;
-					if (b.max.y <= from.min.y + stepOffset && b.max.y > bottom)
-					{
-						to.y += b.max.y - bottom;
-						bottom = b.max.y;
-					}
+					to.y += b.max.y - bottom;
+					bottom = b.max.y;
 				}
 			}
 			transform.position = to;
@@ -100,21 +95,15 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float best = maxDistance;
-			foreach (GameObject go in Host.objects)
+			foreach (Collider col in Host.Colliders())
 			{
-				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components)
+				Bounds b = col.bounds;
+				if (b.Contains(origin)) continue;
+				float t;
+				if (Enter(origin, direction, b, out t) && t <= best)
 				{
-					Collider col = c as Collider;
-					if (col == null || !col.enabled) continue;
-					Bounds b = col.bounds;
-					if (b.Contains(origin)) continue;
-					float t;
-					if (Enter(origin, direction, b, out t) && t <= best)
-					{
-						best = t;
-						hitInfo = new RaycastHit { collider = col, distance = t, point = origin + direction * t };
-					}
+					best = t;
+					hitInfo = new RaycastHit { collider = col, distance = t, point = origin + direction * t };
 				}
 			}
 			return hitInfo.collider != null;
