@@ -119,6 +119,9 @@ public class GameController : MonoBehaviour {
 	}
 
 	public void closeStatsDlgForFail () {
+		if (PlayerPrefs.GetString ("ModeSel") == "KnockOut") {
+			PlayerPrefs.SetString ("isKnockOut", "reset");
+		}
 		failDlg.SetActive (true);
 		statPanel.SetActive (false);
 	}

@@ -470,12 +470,14 @@ public class MainMenu : MonoBehaviour {
 
 	public void knockOut(){
 		PlayerPrefs.SetString ("ModeSel", "KnockOut");
-		// The ask panel appears only when isKnockOut is exactly "continue"; resetKnockout stores
-		// "reset".
+		// The ask panel appears only when isKnockOut is exactly "continue"; otherwise a new
+		// knockout starts afresh.
 		if(PlayerPrefs.GetString ("isKnockOut") == "continue")
 			mainSceneHandler.instance.activeAskPanel();
-		else
+		else {
+			resetKnockout ();
 			mainSceneHandler.instance.activeLodtracks ();
+		}
 		if (GameMusicSetter.instance != null) {
 			GameMusicSetter.instance.buttonClickYes ();
 		}
@@ -511,8 +513,8 @@ public class MainMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Puts every named key back to "nothing" and marks the knockout as reset, so knockOut() will
-	/// not offer to continue.
+	/// Puts every rider's key, the player's own too, back to "nothing", clears the knocked-out count
+	/// and marks the knockout as reset, so knockOut() will not offer to continue.
 	/// </summary>
 	public void resetKnockout()
 	{
@@ -527,6 +529,8 @@ public class MainMenu : MonoBehaviour {
 		PlayerPrefs.SetString ("Sammy" , "nothing");
 		PlayerPrefs.SetString ("Edward" , "nothing");
 		PlayerPrefs.SetString ("Hector" , "nothing");
+		PlayerPrefs.SetString (PlayerPrefs.GetString ("playerNamee") , "nothing");
+		PlayerPrefs.SetInt ("knockOutNo" , 0);
 		PlayerPrefs.SetString ("isKnockOut" , "reset");
 	}
 

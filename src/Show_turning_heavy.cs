@@ -56,7 +56,7 @@ public class Show_turning_heavy : MonoBehaviour {
 	
 	// The static set_2_fast_biker counter gives the speed boost to at most 7 bikes, and it is
 	// never reset here. In knockout mode the bike named by "at_ist" gets its own boost instead.
-	if(PlayerPrefs.GetInt("Knock_out",0)==1){		
+	if(PlayerPrefs.GetString("ModeSel") == "KnockOut"){		
 		if( PlayerPrefs.GetString("at_ist",null) == (gameObject.transform.parent.name)){						
 			random_speed[0].x +=20;
 			random_speed[0].y += 25;			

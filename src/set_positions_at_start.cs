@@ -24,7 +24,7 @@ public class set_positions_at_start : MonoBehaviour {
 		Invoke("init_position_Arrays",0.25f);
 		Invoke("set_positions",1f);
 
-		if(PlayerPrefs.GetInt("Knock_out",0) == 1){
+		if(PlayerPrefs.GetString("ModeSel") == "KnockOut"){
 			current_race_pallet.SetActive(true);
 		}
 	}

@@ -96,8 +96,7 @@ public class RaceTests : GameTest
 	[Fact]
 	public void TheGridPlaceAndRaceNumberShowAtTheStart()
 	{
-		PlayerPrefs.SetInt("Knock_out", 1);
-		Race("Quick Race", 9);
+		Race("KnockOut", 9);
 		Run(1.1f);
 		set_positions_at_start grid = Find<set_positions_at_start>();
 		Assert.Equal("10", grid.player_pos.text);
@@ -242,9 +241,21 @@ public class RaceTests : GameTest
 		Assert.Equal("Rider", Standings.nameText[2].text);
 	}
 
-	[Fact]
-	public void AKnockedOutPlayerGetsTheFailDialog()
+	/// <summary>KnockOut from the menu (and the ask panel's restart), then the track screen's field on the first track.</summary>
+	static void KnockOutFromTheMenu(bool restart)
 	{
+		Time.timeScale = 1;
+		Load("MainMenu");
+		Find<MainMenu>().knockOut();
+		if (restart) Find<askPanel>().restartBtnFtn();
+		Assert.True(Find<mainSceneHandler>().lodtracksPanel.activeSelf);
+		Load("GamePlay");
+	}
+
+	[Fact]
+	public void AKnockedOutPlayerGetsTheFailDialogAndTheNextKnockoutStartsAfresh()
+	{
+		PlayerPrefs.SetString("isKnockOut", "continue");
 		Race("KnockOut", 2);
 		StartRace();
 		Flow.CompleteFtn();
@@ -253,6 +264,17 @@ public class RaceTests : GameTest
 		Standings.startBtnFtn();
 		Assert.True(Flow.failDlg.activeSelf);
 		Assert.False(Progress.compDlg.activeSelf);
+
+		KnockOutFromTheMenu(false);
+		Assert.Equal(10, Places.allRaceBikes.Length);
+		StartRace();
+		Lap();
+		Host.Step();
+		Standings.startBtnFtn();
+		Assert.True(Progress.compDlg.activeSelf);
+
+		KnockOutFromTheMenu(true);
+		Assert.Equal(10, Places.allRaceBikes.Length);
 	}
 
 	[Fact]
