@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +23,7 @@ public class GameController : MonoBehaviour {
 	float raceTime;
 	float lapStartTime;
 	int count;
+	List<GameObject> finishedOpponents = new List<GameObject> ();
 
 	void Awake () {
 		instance = this;
@@ -35,7 +37,30 @@ public class GameController : MonoBehaviour {
 		}
 		if (clockRunning) {
 			raceTime += Time.deltaTime;
+			if (PlayerPrefs.GetString ("ModeSel") == "ChampionShip") {
+				countFinishedOpponents ();
+			}
 		}
+	}
+
+	/// <summary>
+	/// An opponent has completed the race once its covered waypoints reach the track's waypoints
+	/// times Laps, as PosCalculator ranks them; its race time then counts towards its championship
+	/// total, once a race.
+	/// </summary>
+	void countFinishedOpponents () {
+		int raceWps = player.GetComponent<BikeAutoMove> ().waypoint_parent.transform.childCount * PlayerPrefs.GetInt ("Laps");
+		foreach (GameObject bike in PosCalculator.instance.allRaceBikes) {
+			if (bike != player && !finishedOpponents.Contains (bike) && bike.GetComponent<get_covered_waypoints> ().get_covered_points () >= raceWps) {
+				finishedOpponents.Add (bike);
+				addToChampTotals (bike.name);
+			}
+		}
+	}
+
+	void addToChampTotals (string racer) {
+		PlayerPrefs.SetFloat (racer + "totalTime", PlayerPrefs.GetFloat (racer + "totalTime") + raceTime);
+		PlayerPrefs.SetInt (racer + "Fnsh_Lin_Crsdd", PlayerPrefs.GetInt (racer + "Fnsh_Lin_Crsdd") + 1);
 	}
 
 	/// <summary>
@@ -77,9 +102,7 @@ public class GameController : MonoBehaviour {
 	public void CompleteFtn () {
 		endRace ();
 		if (PlayerPrefs.GetString ("ModeSel") == "ChampionShip") {
-			string playerName = PlayerPrefs.GetString ("playerNamee");
-			PlayerPrefs.SetFloat (playerName + "totalTime", PlayerPrefs.GetFloat (playerName + "totalTime") + raceTime);
-			PlayerPrefs.SetInt (playerName + "Fnsh_Lin_Crsdd", PlayerPrefs.GetInt (playerName + "Fnsh_Lin_Crsdd") + 1);
+			addToChampTotals (PlayerPrefs.GetString ("playerNamee"));
 			PlayerPrefs.SetString (Application.loadedLevelName, "Done");
 		}
 		player.GetComponent<BikeAutoMove> ().gameComplete ();

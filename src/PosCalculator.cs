@@ -99,13 +99,14 @@ public class PosCalculator : MonoBehaviour {
 
 		failPos.text = compPos.text = posShow.text = (enemy_count + 1) + "/" + (enemy_count + 1);
 
-		// The totals are cleared only on the first championship track, so times carry over between
-		// later tracks.
+		// The totals and finish counts are cleared only on the first championship track, so they
+		// carry over between later tracks.
 		if(PlayerPrefs.GetString ("ModeSel") == "ChampionShip" && PlayerPrefs.GetInt ("champTrackNo") == 0)
 		{
 			for(int i = 0; i < allRaceBikes.Length; i++)
 			{
 				PlayerPrefs.SetFloat(allRaceBikes[i].gameObject.name + "totalTime", 0.0f);
+				PlayerPrefs.SetInt(allRaceBikes[i].gameObject.name + "Fnsh_Lin_Crsdd", 0);
 			}
 		}
 		

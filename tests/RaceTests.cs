@@ -208,6 +208,27 @@ public class RaceTests : GameTest
 		Standings.startBtnFtn();
 		Assert.Equal(0, PlayerPrefs.GetInt("champTrackNo"));
 		Assert.Equal("", PlayerPrefs.GetString("GamePlay"));
+
+		Track();
+		Assert.Equal(1, PlayerPrefs.GetInt("RiderFnsh_Lin_Crsdd"));
+	}
+
+	[Fact]
+	public void AChampionshipOpponentFasterOnEveryTrackIsTheWinner()
+	{
+		for (int track = 1; track <= 5; track++)
+		{
+			Time.timeScale = 1;
+			Race("ChampionShip", 1);
+			StartRace();
+			while (Rider("Anderson").GetComponent<get_covered_waypoints>().covered_points < Scenes.Waypoints().Count) Host.Step();
+			Lap();
+			Host.Step();
+			if (track < 5) Standings.startBtnFtn();
+		}
+		Assert.Equal(5, PlayerPrefs.GetInt("AndersonFnsh_Lin_Crsdd"));
+		Assert.True(PlayerPrefs.GetFloat("AndersontotalTime") < PlayerPrefs.GetFloat("RidertotalTime"));
+		Assert.EndsWith("Winner is \n Anderson", Standings.winnerText.transform.GetChild(0).GetComponent<Text>().text);
 	}
 
 	[Fact]
