@@ -109,14 +109,13 @@ public static class Scenes
 		player.AddComponent<Rigidbody>();
 		player_movement movement = player.AddComponent<player_movement>();
 		movement.enabled = false;
-		movement.max_speed = 60;
+		movement.max_speed = 100;
 		movement.max_acceleration = 30;
 		movement.max_speed_at_grass = 20;
 		movement.max_speed_at_stones = 30;
 		movement.break_power = 40;
 		movement.skid_break_intensity = 60;
 		movement.max_turn_angle = 90;
-		movement.platform_is_unity = true;
 		movement.bike = Obj("bike", player.transform);
 		movement.animation_obj = Anim(player.transform, "slow_run", 1, "stop_run", 0.5f, "back_walk", 1, "back_walk2", 1, "boost_enter", 0.5f, "boost", 1, "boost_exit", 0.5f, "death", 1.5f);
 		Fill(movement);

@@ -80,6 +80,8 @@ public class player_movement : MonoBehaviour
         current_state = state.alive;
         standing_flag = false;
         boosted_flag = false;
+        // The menu's control choice: Tilt steers by the device tilt, anything else by keys and buttons.
+        platform_is_unity = PlayerPrefs.GetString("BikeControl") != "Tilt";
         animation_obj.GetComponent<Animation>().Play("slow_run");
     }
 	static public bool once=false;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,6 +26,7 @@ public class RidingTests : GameTest
 		Assert.True(RiderAnimation.IsPlaying("slow_run"));
 
 		Host.SetAxis("Horizontal", -0.5f);
+		Host.SetTilt(0.3f);
 		Run(1f);
 		Assert.InRange(Player.transform.eulerAngles.y, 30f, 45f);
 		Assert.InRange(Bike.bike.transform.localEulerAngles.z, 10f, 80f);
@@ -73,11 +75,12 @@ public class RidingTests : GameTest
 	}
 
 	[Fact]
-	public void TiltSteersOutsideItsDeadZone()
+	public void TiltChosenInTheMenuSteersOutsideItsDeadZone()
 	{
+		PlayerPrefs.SetString("BikeControl", "Tilt");
 		Ride();
-		Bike.platform_is_unity = false;
 		Run(1f);
+		Host.SetAxis("Horizontal", -0.5f);
 		Host.SetTilt(0.05f);
 		Run(0.5f);
 		Assert.Equal(90f, Player.transform.eulerAngles.y, 2);
@@ -96,7 +99,7 @@ public class RidingTests : GameTest
 		Run(0.1f);
 		Assert.True(Bike.at_grass);
 		Assert.True(Find<regular_raycast>().grass_particle.activeSelf);
-		Run(5f);
+		Run(6f);
 		Assert.InRange(Bike.current_speed, 29f, 31f);
 
 		Player.transform.position = new Vector3(100, 0.01f, 155);
@@ -120,8 +123,8 @@ public class RidingTests : GameTest
 	public void FastRidingBoostsAndStoppingStands()
 	{
 		Ride();
-		Bike.max_speed = 120;
-		while (Bike.current_speed <= 75f) Host.Step();
+		while (Bike.current_speed <= 75f && Time.time < 10f) Host.Step();
+		Assert.True(Player.transform.position.x < Scenes.Straight);
 		Assert.True(RiderAnimation.IsPlaying("boost_enter"));
 		Run(0.52f);
 		Assert.True(RiderAnimation.IsPlaying("boost"));
