@@ -7,16 +7,23 @@
 //   send OBJECT method [text]          does what the Android side's UnitySendMessage does
 //   print Script.field[.member...]     prints a value
 //   pref KEY [VALUE]                   prints a saved setting, or sets it
+// Given a file on its command line, it keeps the saved settings there between starts, as a device
+// does: read before the splash, written after each command.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Reflection;
+using System.Text.Json;
 using UnityEngine;
 
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
 		Scenes.Register();
+		string saved = args.Length > 0 ? args[0] : null;
+		if (saved != null && File.Exists(saved)) LoadPrefs(saved);
 		Host.Load("Splash");
 		string line;
 		while (!Host.Quit && (line = Console.ReadLine()) != null)
@@ -26,7 +33,26 @@ public static class Program
 			Console.WriteLine("> " + line);
 			try { Run(line.Split(' ', 2)[0], line.Contains(' ') ? line.Split(' ', 2)[1] : ""); }
 			catch (Exception e) { Console.WriteLine("! " + (e is TargetInvocationException ? e.InnerException : e).Message); }
+			if (saved != null) SavePrefs(saved);
 		}
+	}
+
+	/// <summary>The file holds one object a type, each mapping keys to their values.</summary>
+	static void LoadPrefs(string path)
+	{
+		Dictionary<string, Dictionary<string, JsonElement>> file = JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, JsonElement>>>(File.ReadAllText(path));
+		foreach (KeyValuePair<string, JsonElement> pref in file["int"]) PlayerPrefs.SetInt(pref.Key, pref.Value.GetInt32());
+		foreach (KeyValuePair<string, JsonElement> pref in file["float"]) PlayerPrefs.SetFloat(pref.Key, pref.Value.GetSingle());
+		foreach (KeyValuePair<string, JsonElement> pref in file["string"]) PlayerPrefs.SetString(pref.Key, pref.Value.GetString());
+	}
+
+	static void SavePrefs(string path)
+	{
+		Dictionary<string, Dictionary<string, object>> file = new Dictionary<string, Dictionary<string, object>>();
+		foreach (string type in new[] { "int", "float", "string" }) file[type] = new Dictionary<string, object>();
+		foreach (KeyValuePair<string, object> pref in Host.Prefs)
+			file[pref.Value is int ? "int" : pref.Value is float ? "float" : "string"][pref.Key] = pref.Value;
+		File.WriteAllText(path, JsonSerializer.Serialize(file, new JsonSerializerOptions { WriteIndented = true }));
 	}
 
 	static void Run(string command, string rest)

@@ -29,6 +29,9 @@ namespace UnityEngine
 		/// <summary>Set once the game has called Application.Quit.</summary>
 		public static bool Quit { get; internal set; }
 
+		/// <summary>The saved settings as they stand, each kept as the int, float or string it was set as.</summary>
+		public static IReadOnlyDictionary<string, object> Prefs { get { return PlayerPrefs.values; } }
+
 		/// <summary>Registers a builder that creates a scene's objects under the scene's name.</summary>
 		public static void Register(string scene, Action builder) { scenes[scene] = builder; }
 
@@ -306,7 +309,7 @@ namespace UnityEngine
 	/// <summary>Saved settings, kept in memory for the run.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 
 		static T Get<T>(string key, T defaultValue)
 		{
