@@ -72,7 +72,8 @@ public class BikeSelection : MonoBehaviour
         handlingVideoText.text = handlingVideoCounter.ToString();
         speedVideoText.text = SpeedVideoCounter.ToString();
         brakingVideoText.text = BrakingVideoCounter.ToString();
-        // Applies the current bikeTextNo texture and sets the lock icons from the unlock keys.
+        // Applies the saved paint and sets the lock icons from the unlock keys.
+        bikeTextNo = PlayerPrefs.GetInt("BikeCostume");
         updateCostume();
         // Also seeds missing upgrade levels to 1, so it must run before any purchase or video
         // handler reads the cached prices.

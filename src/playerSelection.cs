@@ -48,6 +48,7 @@ public class playerSelection : MonoBehaviour {
 		WinVideoText.text=winVideoCounter.ToString();
 		skillVideoText.text=SkillVideoCounter.ToString();
 		updateBarsAndPrices ();
+		bikerTextNo = PlayerPrefs.GetInt ("BikerCostume");
 		updateCostume();
 
 	}

@@ -48,6 +48,11 @@ public class GarageTests : GameTest
 		Assert.Equal(9, PlayerPrefs.GetInt("BikerCostume"));
 		Assert.False(Riders.redLock.activeSelf);
 
+		Load("MainMenu");
+		Find<mainSceneHandler>().activeGaragePlayer();
+		Host.Step();
+		Assert.Equal(9, PlayerPrefs.GetInt("BikerCostume"));
+		Assert.Same(Riders.bikerText[9], Riders.bikerRend.material.mainTexture);
 		Riders.nextBtn();
 		Host.Step();
 		Assert.Equal("store", Application.loadedLevelName);
@@ -116,6 +121,9 @@ public class GarageTests : GameTest
 		Bikes.purcahseBlack();
 		Assert.Equal(4, PlayerPrefs.GetInt("BikeCostume"));
 		Assert.Equal(500, PlayerPrefs.GetInt("TotalCash"));
+		OpenBikeGarage();
+		Assert.Equal(4, PlayerPrefs.GetInt("BikeCostume"));
+		Assert.Same(Bikes.bikeText[4], Bikes.bikeRend.material.mainTexture);
 		Bikes.grayText();
 		Assert.True(Bikes.greyPop.activeSelf);
 		Bikes.yellowText();
