@@ -42,7 +42,7 @@ public class LodTrackSel : MonoBehaviour {
 	void Start () {
 
         // Each start resets the difficulty to Easy and the track to the first one, overwriting
-        // whatever a previous session stored.
+        // whatever a previous session stored, and the highlight follows.
         difficulty = "Easy";
 
         PlayerPrefs.SetString("DifficultySel", difficulty);
@@ -50,6 +50,7 @@ public class LodTrackSel : MonoBehaviour {
         // The "Tracks" key holds the words First, Second, Three, Four and Five; readers of the key
         // must match these exact strings.
         PlayerPrefs.SetString("Tracks", "First");
+        LodChecker();
 	}
 
 
@@ -57,7 +58,7 @@ public class LodTrackSel : MonoBehaviour {
     {
         // OnEnable runs every time the panel is shown, so laps and opponents go back to the
         // current mode's defaults on each visit. On the first enable it runs before Start, so
-        // LodChecker sees the difficulty stored from earlier.
+        // LodChecker sees the difficulty stored from earlier until Start runs it again.
         LodChecker();
     }
 
@@ -396,6 +397,11 @@ public class LodTrackSel : MonoBehaviour {
             mediumSelct.SetActive(false);
             hardSelct.SetActive(false);
         }
+
+        // Every mode below starts at 1 lap and 9 or 0 opponents, so the plus and minus buttons
+        // that an earlier visit hid at 10 laps or 1 opponent show again.
+        laps_plus.SetActive(true);
+        opp_minus.SetActive(true);
 
         if (PlayerPrefs.GetString("ModeSel") == "Test Ride")
         {

@@ -17,12 +17,15 @@ public class TrackScreenTests : GameTest
 	public void TrackScreenStoresTheRaceChoicesAndPlayOpensTheGarage()
 	{
 		ToMenu();
+		PlayerPrefs.SetString("DifficultySel", "Hard");
 		Find<MainMenu>().quickRace();
 		Run(0.1f);
 		Assert.Equal("1", Tracks.lapsText.text);
 		Assert.Equal("9", Tracks.oppText.text);
 		Assert.Equal("First", PlayerPrefs.GetString("Tracks"));
 		Assert.Equal("Easy", PlayerPrefs.GetString("DifficultySel"));
+		Assert.True(Tracks.easySelct.activeSelf);
+		Assert.False(Tracks.hardSelct.activeSelf);
 
 		for (int i = 0; i < 5; i++) Tracks.trackNextFtn();
 		Assert.Equal("Five", PlayerPrefs.GetString("Tracks"));
@@ -60,17 +63,24 @@ public class TrackScreenTests : GameTest
 		for (int i = 0; i < 3; i++) Tracks.lapsMinus();
 		Assert.Equal(1, PlayerPrefs.GetInt("Laps"));
 		Assert.False(Tracks.laps_minus.activeSelf);
+		for (int i = 0; i < 9; i++) Tracks.lapsPlus();
 
 		Tracks.ExitInterface();
 		Find<MainMenu>().championShip();
 		Run(0.1f);
+		Assert.True(Tracks.laps_plus.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("Laps"));
 		Assert.Equal(9, PlayerPrefs.GetInt("Opponents"));
 		Assert.True(AllInteractable(Tracks.OppPanel, true));
 		Assert.True(AllInteractable(Tracks.diffPanel, true));
 		Assert.True(Tracks.easySelct.activeSelf);
+		for (int i = 0; i < 8; i++) Tracks.OppMinus();
+		Assert.False(Tracks.opp_minus.activeSelf);
 
 		Press(KeyCode.Escape);
 		Assert.True(Find<MainMenu>().gameObject.activeSelf);
 		Assert.False(Tracks.gameObject.activeSelf);
+		Find<MainMenu>().quickRace();
+		Assert.True(Tracks.opp_minus.activeSelf);
 	}
 }
