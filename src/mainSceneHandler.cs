@@ -105,6 +105,7 @@ public class mainSceneHandler : MonoBehaviour
         garageBike.SetActive(false);
         garagePlayer.SetActive(false);
         lodtracksPanel.SetActive(false);
+        askPanel.SetActive(false);
         garageObjs.SetActive(false);
         backImg.enabled = true;
 
@@ -116,6 +117,7 @@ public class mainSceneHandler : MonoBehaviour
         garageBike.SetActive(true);
         garagePlayer.SetActive(false);
         lodtracksPanel.SetActive(false);
+        askPanel.SetActive(false);
         garageObjs.SetActive(true);
         garageObjs.SetActive(true);
         // Background image is hidden while the garage objects are shown.
@@ -128,6 +130,7 @@ public class mainSceneHandler : MonoBehaviour
         garageBike.SetActive(false);
         garagePlayer.SetActive(true);
         lodtracksPanel.SetActive(false);
+        askPanel.SetActive(false);
         garageObjs.SetActive(true);
         backImg.enabled = false;
 
@@ -139,6 +142,7 @@ public class mainSceneHandler : MonoBehaviour
         garageBike.SetActive(false);
         garagePlayer.SetActive(false);
         lodtracksPanel.SetActive(true);
+        askPanel.SetActive(false);
         garageObjs.SetActive(false);
         backImg.enabled = true;
 

@@ -197,6 +197,9 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("champTrackNo", 2);
 		Menu.championShip();
 		Assert.True(Panels.askPanel.activeSelf);
+		Panels.activeLodtracks();
+		Assert.False(Panels.askPanel.activeSelf);
+		Menu.championShip();
 		Panels.askPanel.GetComponent<askPanel>().continueBtnFtn();
 		Assert.True(Panels.garagePlayer.activeSelf);
 		Assert.False(Panels.askPanel.activeSelf);
