@@ -122,7 +122,8 @@ void	OnTriggerEnter(Collider obj)
 
 					// For a bike-to-bike hit, both bikes are frozen, the faster one loses 25 and
 					// the slower one gains 25. The two branches below apply the same rule on
-					// either side of the 20 threshold.
+					// either side of the 20 threshold; both bikes get the hit, and only the one
+					// with the lower instance id changes the speeds.
 					if(obj.transform.tag != "Player" && obj.transform.tag != "road"  && obj.transform.tag != "stones"  && obj.transform.tag != "grass" && obj.transform.parent.tag == "Opponents"){
 
 						gameObject.GetComponent<Rigidbody>().constraints =  RigidbodyConstraints.FreezeAll;
@@ -134,6 +135,7 @@ void	OnTriggerEnter(Collider obj)
 						tempObj = obj.gameObject;
 						Invoke("unfreezeY",0.25f);
 
+							if(gameObject.GetInstanceID() < obj.gameObject.GetInstanceID())
 							if(gameObject.GetComponent<Show_turning_heavy>().speed_now() > 20f || obj.transform.GetComponent<Show_turning_heavy>().speed_now() > 20f){
 
 								if(gameObject.GetComponent<Show_turning_heavy>().speed_now() > obj.transform.GetComponent<Show_turning_heavy>().speed_now()){

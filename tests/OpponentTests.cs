@@ -72,16 +72,17 @@ public class OpponentTests : GameTest
 
 		Player.transform.position = new Vector3(-300, 0, -140);
 		Host.Step();
-		am.ChangeSpeed(40f);
-		jm.ChangeSpeed(30f);
+		am.ChangeSpeed(60f);
+		jm.ChangeSpeed(40f);
 		Host.Step();
 		Rider("Jessy").transform.position = Rider("Anderson").transform.position;
 		jm.currentPoint = am.currentPoint;
 		j.transform.localPosition = a.transform.localPosition + new Vector3(0, 0, 0.5f);
 		float fast = am.speed, slow = jm.speed;
 		Host.Step();
-		Assert.True(am.speed < fast - 20f);
-		Assert.True(jm.speed > slow + 20f);
+		// Both bikes get the hit, and the speeds change once.
+		Assert.InRange(am.speed, fast - 27f, fast - 23f);
+		Assert.InRange(jm.speed, slow + 23f, slow + 27f);
 	}
 
 	[Fact]

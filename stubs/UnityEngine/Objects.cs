@@ -11,6 +11,8 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 		string objName = "";
+		static int lastId;
+		readonly int id = ++lastId;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
 
@@ -24,6 +26,7 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name; }
+		public int GetInstanceID() { return id; }
 
 		public static void Destroy(Object o) { DestroyImmediate(o); }
 
