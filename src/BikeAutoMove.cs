@@ -45,7 +45,7 @@ public class BikeAutoMove : MonoBehaviour
         {
             wrongWayObj.SetActive(false);
         }
-       else if (currPoint - prevPoint == -1 && !wrongWayObj.activeSelf)
+       else if (currPoint - prevPoint == -1)
         {
             wrongWayObj.SetActive(true);
             lapChecker = true;

@@ -156,11 +156,11 @@ public class SDKManager : MonoBehaviour{
 	}
 
     /// <summary>
-    /// Has no platform check, so it builds an AndroidJavaClass on any platform. The jc reference is
-    /// never disposed.
+    /// Runs only on Android, like RequestAds, and disposes the Java class.
     /// </summary>
     public void RequestAd(AdType Type)
     {
+        if (Application.platform != RuntimePlatform.Android) return;
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         if (jo != null)
@@ -203,6 +203,7 @@ public class SDKManager : MonoBehaviour{
                 jo.Call("showSplashAd");
             }
         }
+        jc.Dispose();
     }
 
 

@@ -200,7 +200,7 @@ public class player_movement : MonoBehaviour
                 }
                 else
                 {
-                    bike.transform.localEulerAngles = new Vector3(bike.transform.localEulerAngles.x, bike.transform.localEulerAngles.y, Mathf.LerpAngle(bike.transform.localEulerAngles.z, 0, 5f * Time.fixedDeltaTime));
+                    bike.transform.localEulerAngles = new Vector3(bike.transform.localEulerAngles.x, bike.transform.localEulerAngles.y, Mathf.LerpAngle(bike.transform.localEulerAngles.z, 0, 5f * Time.deltaTime));
                 }
             }
             else

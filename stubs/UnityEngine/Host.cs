@@ -277,7 +277,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime { get { return Host.Frame; } set { } }
 		public static float timeScale { get; set; } = 1f;
 		public static float time { get; internal set; }
 	}
