@@ -106,7 +106,7 @@ public class MainMenu : MonoBehaviour {
 
         // Reassigned every frame from PlayerPrefs, so the label follows any change to playerAge
         // without a refresh call.
-        ageText.text = PlayerPrefs.GetString ("playerAge").ToString ();
+        ageText.text = PlayerPrefs.GetString ("playerAge");
 		// Escape closes the topmost open panel in a fixed order: profile, more, control, then
 		// sound. Only when none is open does it quit through the SDK. With the quit panel open it
 		// acts as "No".

@@ -274,8 +274,7 @@ public class Show_turning_heavy : MonoBehaviour {
 	/// </summary>
 	public void  set_speed_as_hit_by_other_biker(int s){
 
-			int speed_from_otherBikes_effect = s;
-			speed_from_otherBikes_effect = Mathf.Abs(speed_from_otherBikes_effect);
+			int speed_from_otherBikes_effect = Mathf.Abs(s);
 
 			if( hm.speed - speed_from_otherBikes_effect > 5.0f ){
 				hm.speed += s ;

@@ -19,7 +19,7 @@ public class get_covered_laps : MonoBehaviour {
 	/// </summary>
 	public void lap_completed(){
 		laps_covered ++;
-		transform.localEulerAngles = Vector3.Lerp(new Vector3(transform.localEulerAngles.x,transform.localEulerAngles.y,transform.localEulerAngles.z),
+		transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles,
 		                                          new Vector3(transform.localEulerAngles.x,transform.localEulerAngles.y,0f),30.0f);
 	}
 

@@ -119,7 +119,7 @@ public class playerSelection : MonoBehaviour {
 	/// the same.
 	/// </summary>
 	void SkillBars(float amount){
-		float tempAmount = (float)amount /10;
+		float tempAmount = amount /10;
 		skillBarFront.fillAmount = tempAmount;
 		skillBarBack.fillAmount = tempAmount+backFill;
 		skillUpgradFront.fillAmount = tempAmount;

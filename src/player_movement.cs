@@ -174,8 +174,7 @@ public class player_movement : MonoBehaviour
                     // degrees per second. With turn_angle 60 that is 52.5.
                     float smth_hor = turn_angle * Mathf.Clamp(Input.GetAxis("Horizontal"), -.5f, .5f);
                     transform.eulerAngles += new Vector3(0, smth_hor * 1.75f * Time.deltaTime, 0);
-                    float tilt = Input.GetAxis("Horizontal");
-                    tilt = Mathf.Clamp(Input.GetAxis("Horizontal"), -.5f, .5f);
+                    float tilt = Mathf.Clamp(Input.GetAxis("Horizontal"), -.5f, .5f);
 
                     // Leaning is skipped while either backing animation plays.
                     if (!animation_obj.GetComponent<Animation>().IsPlaying("back_walk") && !animation_obj.GetComponent<Animation>().IsPlaying("back_walk2"))
@@ -273,8 +272,7 @@ public class player_movement : MonoBehaviour
                 {
                     float smth_hor = turn_angle * Mathf.Clamp(Input.GetAxis("Horizontal"), -.5f, .5f);
                     transform.eulerAngles += new Vector3(0, smth_hor * 1.75f * Time.deltaTime, 0);
-                    float tilt = Input.GetAxis("Horizontal");
-                    tilt = Mathf.Clamp(Input.GetAxis("Horizontal"), -.5f, .5f);
+                    float tilt = Mathf.Clamp(Input.GetAxis("Horizontal"), -.5f, .5f);
 
                     if (Input.GetAxis("Horizontal") > 0)
                     {
@@ -531,7 +529,7 @@ public class player_movement : MonoBehaviour
         {
             float tempY = transform.forward.y - 9.8f * Time.deltaTime;
             GetComponent<CharacterController>().Move(new Vector3(0, tempY, 0));
-            GetComponent<CharacterController>().Move(new Vector3(transform.forward.x, transform.forward.y, transform.forward.z) * current_speed * Time.deltaTime);
+            GetComponent<CharacterController>().Move(transform.forward * current_speed * Time.deltaTime);
         }
     }
 
