@@ -168,9 +168,6 @@ public class LodTrackSel : MonoBehaviour {
             // The first track hides the previous button.
             trackPrev.SetActive(false);
 
-            trackNext.SetActive(true);
-            trackPrev.SetActive(false);
-
             PlayerPrefs.SetString("Tracks", "First");
 
         }

@@ -119,7 +119,6 @@ public class mainSceneHandler : MonoBehaviour
         lodtracksPanel.SetActive(false);
         askPanel.SetActive(false);
         garageObjs.SetActive(true);
-        garageObjs.SetActive(true);
         // Background image is hidden while the garage objects are shown.
         backImg.enabled = false;
 
